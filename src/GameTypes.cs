@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[System.Serializable]
+public enum GameTypes {
+	Classic,
+	TimeAttack
+}
