@@ -1,6 +1,6 @@
 // The example host: it plays the Unity engine's part for the scripts. It builds each level's
-// objects as its scene would, runs Start and Update on each frame, and turns typed commands into
-// clicks and time.
+// objects as its scene would, runs Awake and Start once and Update on each frame, and turns typed
+// commands into clicks and time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -63,6 +63,8 @@ public class Host {
 		Time.time += Time.deltaTime;
 		if(!started) {
 			started = true;
+			foreach(MonoBehaviour behaviour in behaviours)
+				Call(behaviour, "Awake");
 			foreach(MonoBehaviour behaviour in behaviours)
 				Call(behaviour, "Start");
 		}

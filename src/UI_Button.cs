@@ -9,7 +9,9 @@ public class UI_Button : MonoBehaviour {
 	private MeshRenderer meshRenderer;
 	private Texture defaultStateTexture;
 
-	public virtual void Start () {
+	// Awake runs before any Start, so the menus' Start methods find the renderer and the default
+	// texture already taken.
+	public virtual void Awake () {
 		meshRenderer = (MeshRenderer)gameObject.GetComponent( typeof(MeshRenderer));
 		defaultStateTexture = meshRenderer.material.mainTexture;
 	}

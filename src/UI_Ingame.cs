@@ -115,7 +115,7 @@ public class UI_Ingame : MonoBehaviour {
 				lifesUI_ScaleUnit = lifesUI.gameObject.transform.localScale.x;
 				lifesUI_oldPositionX = lifesUI.gameObject.transform.position.x - lifesUI_ScaleUnit*1.5f;
 				lifesTextureScale = lifesUI.material.mainTextureScale;
-				lifesTextureScale.x = 0;
+				lifesTextureScale.x = newLifes;
 				lifesUI.material.mainTextureScale = lifesTextureScale;
 			} else {
 				Vector3 lifesPosition = lifesUI.gameObject.transform.position;

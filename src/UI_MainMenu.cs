@@ -27,8 +27,8 @@ public class UI_MainMenu : MonoBehaviour {
 	
 	public virtual IEnumerator Start () {
 		timeOfSplash = Time.time + splashTime;
-		// Waiting until the end of the first frame lets the other Start methods, such as the
-		// buttons' texture capture, run before SwapTextures.
+		// Waiting until the end of the first frame lets the other Start methods run before
+		// SwapTextures.
 		yield return new WaitForEndOfFrame();
 				
 		ShowModesMenu(modesMenuVisible);

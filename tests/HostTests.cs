@@ -15,10 +15,13 @@ public class HostTests {
 		return (T)host.objects.Find(gameObject => gameObject.name == name).GetComponent(typeof(T));
 	}
 
-	// Loads the level and runs its first frame, so every Start has run.
-	static Host Started (int level) {
+	// Loads the level and runs its first frame, so every Start has run; the engine's start order is
+	// not fixed, so the menu script may start before its buttons.
+	static Host Started (int level, bool menuFirst = false) {
 		Host host = new Host();
 		host.Load(level);
+		if(menuFirst)
+			host.behaviours.Reverse();
 		host.Wait(Host.frameStep);
 		return host;
 	}
@@ -100,8 +103,7 @@ public class HostTests {
 	public void SettingsSavedAsOffShowTheOtherLookFromStart () {
 		PlayerPrefs.SetInt("Slicer_MusicEnabled", 0);
 		PlayerPrefs.SetInt("Slicer_SoundsEnabled", 0);
-		foreach(int level in new[] { 1, 2 }) {
-			Host host = Started(level);
+		foreach(Host host in new[] { Started(1), Started(2), Started(2, true) }) {
 			Assert.Equal("music_pressed", Find<MeshRenderer>(host, "Music").material.mainTexture.name);
 			Assert.Equal("sound_pressed", Find<MeshRenderer>(host, "Sound").material.mainTexture.name);
 		}

@@ -20,7 +20,7 @@ public class ScriptTests {
 		renderer.material.mainTexture = off;
 		UI_Button button = gameObject.AddComponent<UI_Button>();
 		button.pressedStateTexture = on;
-		button.Start();
+		button.Awake();
 
 		Assert.False(button.IsPressed(new Vector3(1.4f, 0, 0)));
 		Assert.Same(off, renderer.material.mainTexture);
