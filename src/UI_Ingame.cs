@@ -39,9 +39,9 @@ public class UI_Ingame : MonoBehaviour {
 		if (Input.GetMouseButtonUp(0)) {
 			// The z passed is the distance from the camera to the UI plane, so clicks map onto the
 			// plane where the buttons lie.
-			Vector3 andentureMouseClickPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,UI_LayerOffsetZ - Camera.main.gameObject.transform.position.z));
+			Vector3 worldMouseClickPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,UI_LayerOffsetZ - Camera.main.gameObject.transform.position.z));
 			
-			if(pauseButton.IsPressed(andentureMouseClickPos))
+			if(pauseButton.IsPressed(worldMouseClickPos))
 				if(Time.timeScale > 0)
 					ShowPauseMenu(true);
 				else
@@ -51,19 +51,19 @@ public class UI_Ingame : MonoBehaviour {
 			// during play.
 			if(Time.timeScale == 0) {
 				if(!disabledResume)
-					if(resumeButton.IsPressed(andentureMouseClickPos))
+					if(resumeButton.IsPressed(worldMouseClickPos))
 						ShowPauseMenu(false);
-				if(restartButton.IsPressed(andentureMouseClickPos)) {
+				if(restartButton.IsPressed(worldMouseClickPos)) {
 					loading.gameObject.SetActive(true);
 					ShowPauseMenu(false);
 					// Unpausing first restores timeScale, which stays set after the scene reloads.
 					Application.LoadLevel(Application.loadedLevel);
 				}
-				if(musicButton.IsPressed(andentureMouseClickPos))
+				if(musicButton.IsPressed(worldMouseClickPos))
 					soundManager.MusicSwitch();
-				if(soundButton.IsPressed(andentureMouseClickPos))
+				if(soundButton.IsPressed(worldMouseClickPos))
 					soundManager.SoundsSwitch();
-				if(exitButton.IsPressed(andentureMouseClickPos)) {
+				if(exitButton.IsPressed(worldMouseClickPos)) {
 					loading.gameObject.SetActive(true);
 					// timeScale must be reset here or the next scene would start frozen.
 					Time.timeScale = 1;

@@ -47,30 +47,30 @@ public class UI_MainMenu : MonoBehaviour {
 				splash.gameObject.SetActive(false);
 			
 		if (Input.GetMouseButtonUp(0)) {
-			Vector3 andentureMouseClickPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,UI_LayerOffsetZ - Camera.main.gameObject.transform.position.z));
+			Vector3 worldMouseClickPos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,UI_LayerOffsetZ - Camera.main.gameObject.transform.position.z));
 			
-			if(playButton.IsPressed(andentureMouseClickPos)) {
+			if(playButton.IsPressed(worldMouseClickPos)) {
 				modesMenuVisible = !modesMenuVisible;
 				ShowModesMenu(modesMenuVisible);
 			}
 			
 			if(modesMenuVisible) {
-				if(classicModeButton.IsPressed(andentureMouseClickPos)) {
+				if(classicModeButton.IsPressed(worldMouseClickPos)) {
 					loading.gameObject.SetActive(true);
 					// Mode scenes are taken by build order: classic is the next scene, timed the
 					// one after.
 					Application.LoadLevel(Application.loadedLevel + 1);
 				}
-				if(timedModeButton.IsPressed(andentureMouseClickPos)) {
+				if(timedModeButton.IsPressed(worldMouseClickPos)) {
 					loading.gameObject.SetActive(true);
 					Application.LoadLevel(Application.loadedLevel + 2);
 				}
 			}
-			if(musicButton.IsPressed(andentureMouseClickPos))
+			if(musicButton.IsPressed(worldMouseClickPos))
 				soundManager.MusicSwitch();
-			if(soundButton.IsPressed(andentureMouseClickPos))
+			if(soundButton.IsPressed(worldMouseClickPos))
 				soundManager.SoundsSwitch();
-			if(exitButton.IsPressed(andentureMouseClickPos))
+			if(exitButton.IsPressed(worldMouseClickPos))
 				Application.Quit();
 		}
 	}
