@@ -23,7 +23,7 @@ public class UI_Button : MonoBehaviour {
 		// assumes a unit quad with no rotation; z is ignored.
 		if(new Rect(gameObject.transform.position.x - gameObject.transform.lossyScale.x/2, gameObject.transform.position.y - gameObject.transform.lossyScale.y/2, gameObject.transform.lossyScale.x, gameObject.transform.lossyScale.y).Contains(point)) {
 			// With no pressed texture the button still reports presses but never changes its look.
-			if((bool)pressedStateTexture)
+			if(pressedStateTexture)
 				if(meshRenderer.material.mainTexture == defaultStateTexture)
 					meshRenderer.material.mainTexture = pressedStateTexture;
 				else

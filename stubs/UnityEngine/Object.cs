@@ -6,7 +6,7 @@ namespace UnityEngine {
 	public class Object {
 		public string name;
 
-		public static explicit operator bool (Object exists) {
+		public static implicit operator bool (Object exists) {
 			return exists != null;
 		}
 	}
